@@ -22,6 +22,7 @@ public class Item_show : MonoBehaviour {
                 // For example floor_item "bone" sets "i_bone", the flag the cauldron checks.
                 string target = "i_" + floor_item;
                 MainController.Instance.Inventary[target] = true;
+                MainController.Instance.Inventary[floor_item] = false;
                 Destroy(gameObject);
             }
         }
