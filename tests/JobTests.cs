@@ -148,14 +148,20 @@ public class JobTests
         var player = room();
         var table = Program.Find("table");
         stand(player, "table");
+        // Released while the player still overlaps it, the same press does not grab it again.
+        Engine.Frame("space");
+        Engine.Frame();
+        Engine.Frame("space");
+        Engine.Frame("left");
+        Assert.Equal((5.94, 6.0), at(player));
         Engine.Frame("space");
         for (int i = 0; i < 20; i++) Engine.Frame("right");
         Assert.Equal((7.2, 6.0), at(table));
-        Assert.Equal((6.0, 6.0), at(player));
+        Assert.Equal((5.94, 6.0), at(player));
         Engine.Frame("space");
         Engine.Frame("left");
         Assert.Equal((7.2, 6.0), at(table));
-        Assert.Equal((5.94, 6.0), at(player));
+        Assert.Equal((5.88, 6.0), at(player));
     }
 
     [Fact]
