@@ -9,8 +9,8 @@ public class Movimiento_Player : MonoBehaviour
     public float speed = 3f;
     public bool permitir = true;
 
-    GameObject [] array;
-    GameObject [] array2;
+    GameObject [] doors;
+    GameObject [] lava;
     GameObject [] Final_door;
 
     /// <summary>
@@ -22,20 +22,20 @@ public class Movimiento_Player : MonoBehaviour
         string orig = MainController.Instance.origin;
         string dest = MainController.Instance.destiny;
 
-        array = GameObject.FindGameObjectsWithTag("door");
+        doors = GameObject.FindGameObjectsWithTag("door");
 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < doors.Length; i++)
         {
             // Having recipe 1 turns door colliders into triggers, letting the player pass through.
-            array[i].GetComponent<BoxCollider2D>().isTrigger = MainController.Instance.Inventary["recipe_1"];
+            doors[i].GetComponent<BoxCollider2D>().isTrigger = MainController.Instance.Inventary["recipe_1"];
         }
 
-        array2 = GameObject.FindGameObjectsWithTag("lava");
+        lava = GameObject.FindGameObjectsWithTag("lava");
 
-        for (int i = 0; i < array2.Length; i++)
+        for (int i = 0; i < lava.Length; i++)
         {
             // Recipe 3 makes lava colliders triggers so lava can be crossed.
-            array2[i].GetComponent<BoxCollider2D>().isTrigger = MainController.Instance.Inventary["recipe_3"];
+            lava[i].GetComponent<BoxCollider2D>().isTrigger = MainController.Instance.Inventary["recipe_3"];
         }
 
         Final_door = GameObject.FindGameObjectsWithTag("final_door");
