@@ -20,8 +20,7 @@ public class Item_show : MonoBehaviour {
             if (MainController.Instance.Inventary[recipe_father] && Input.GetKeyDown("space"))
             {
                 // For example floor_item "bone" sets "i_bone", the flag the cauldron checks.
-                string target = "i_" + floor_item;
-                MainController.Instance.Inventary[target] = true;
+                MainController.Instance.Inventary["i_" + floor_item] = true;
                 MainController.Instance.Inventary[floor_item] = false;
                 Destroy(gameObject);
             }
